@@ -466,9 +466,9 @@ namespace Agilent.SA.RtsaApplication
         protected override void ProcessModeSetup()
         {
             // The arguments are passed positionally to RtsaModeSetupPanelInfo, whose constructor
-            // takes a data dictionary and an object array.
+            // takes a data dictionary and an object array, so the flags travel as that array.
             PanelBase.SetContext(new SoftPanelActivationInfo(typeof(RtsaModeSetupPanelInfo),
-                                 new Object[] { null, true, false }));
+                                 new Object[] { null, new Object[] { true, false } }));
         }
         #endregion  // ShowMeasurePanel and ProcessModeSetup
 
