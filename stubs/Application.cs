@@ -107,7 +107,7 @@ namespace Agilent.SA.Application
     public abstract class ApplicationView : UserControl
     {
         protected IApplication _application;
-        protected SoftPanelContainer _softPanelContainer = new SoftPanelContainer { Dock = DockStyle.Right, Width = 300 };
+        protected SoftPanelContainer _softPanelContainer = new SoftPanelContainer { Dock = DockStyle.Right, Width = 120 };
         private readonly FlowLayoutPanel m_keys = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true };
 
         public ApplicationView() : this(null, null) { }
