@@ -222,13 +222,13 @@ namespace Agilent.SA.RtsaApplication
             return false;
         }
 
-        protected override void DoExportTrace(ExportTraces trace, string s)
+        protected override void DoExportTrace(ExportTraces trace, string fileName)
         {
-            m_GPSAMeasurement.UserTraceUI.DoExportTrace(trace, s);
+            m_GPSAMeasurement.UserTraceUI.DoExportTrace(trace, fileName);
         }
-        protected override void DoImportTrace(WhichTrace trace, string s)
+        protected override void DoImportTrace(WhichTrace trace, string fileName)
         {
-            m_GPSAMeasurement.UserTraceUI.DoImportTrace(trace, s);
+            m_GPSAMeasurement.UserTraceUI.DoImportTrace(trace, fileName);
         }
     
         protected override void AddConfInitNode()
