@@ -236,10 +236,9 @@ namespace Agilent.SA.RtsaApplication
 			base.AddConfInitNode();
 
 			// Add other measurements' configure
-			ApplicationBase.ConfMeas initConfMeas = new PvtConfMeas(CurrentMeasurement, this);
 			// Index 1 of _confNames is "PVTime", the order set in the constructor; reordering that
 			// list would register this configure command under the wrong name.
-			AddConfInitCmd(initConfMeas, null, _confNames[1]);
+			AddConfInitCmd(new PvtConfMeas(CurrentMeasurement, this), null, _confNames[1]);
 
 		}
         public override void GetMeasurementName(out int measIndex)
@@ -360,16 +359,14 @@ namespace Agilent.SA.RtsaApplication
 				base.Configure();
                 // This runs after the base defaults have been applied, so the measurement ends up
                 // in Power vs Time rather than the default Spectrum.
-                var param = _meas.DataDictionary.SafeGet<IEnumParameter>("RtsaVirtualMeas");
-                param.Value = RtsaVirtualMeas.PowerVsTime;
+                _meas.DataDictionary.SafeGet<IEnumParameter>("RtsaVirtualMeas").Value = RtsaVirtualMeas.PowerVsTime;
 			}
 
             public override void ConfigureNoDefault()
             {
                 // The measurement is switched to Power vs Time without resetting the other
                 // parameters to their defaults.
-                var param = _meas.DataDictionary.SafeGet<IEnumParameter>("RtsaVirtualMeas");
-                param.Value = RtsaVirtualMeas.PowerVsTime;
+                _meas.DataDictionary.SafeGet<IEnumParameter>("RtsaVirtualMeas").Value = RtsaVirtualMeas.PowerVsTime;
             }
         }
         #endregion
